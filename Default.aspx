@@ -1,0 +1,1 @@
+<%@ Page Language="C#" %><%= new RenneDor.Dornevik.Advertise.AdvertiseProvider().ProvideAdImage() %>
