@@ -23,7 +23,7 @@ namespace RenneDor.Dornevik.Advertise
       if (current == null)
         throw new Exception("Current httpcontext is null");
       else
-        return current.Server.MapPath(string.Format("~/Content/Images/Advertise", (object) AppSettings.DefaultCulture));
+        return current.Server.MapPath(string.Format("~/Content/Images/Advertise/{0}", (object) AppSettings.DefaultCulture));
     }
 
     private List<string> GetImages(string path)
@@ -44,9 +44,8 @@ namespace RenneDor.Dornevik.Advertise
     {
       if (images == null || images.Count == 0)
       {
-        // Empty folder falls back to a full physical path, whereas listed entries are bare file
-        // names.
-        return Path.Combine(this.GetFolder(), "advertise1.jpg");
+        // Empty folder falls back to a default bare file name, like the listed entries.
+        return "advertise1.jpg";
       }
       else
       {
