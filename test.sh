@@ -14,11 +14,10 @@ check() { if [ "$2" = "$3" ]; then passed=$((passed + 1)); else failed=$((failed
 names=$(for i in $(seq 24); do echo $(curl -s $url); done | sort -u | tr '\n' ' ')
 check "random pick over the folder" "$names" "advertise1.jpg advertise2.jpg "
 
-mkdir "$site"/Content/Images/Advertise/en && mv "$site"/Content/Images/Advertise/*.jpg "$_"
+mkdir "$site"/Content/Images/Advertise/en && mv "$site"/Content/Images/Advertise/advertise2.jpg "$_"
 echo '<configuration><appSettings><add key="DefaultCulture" value="en"/></appSettings></configuration>' > "$site"/Web.config
 sleep 10
-names=$(for i in $(seq 24); do echo $(curl -s $url); done | sort -u | tr '\n' ' ')
-check "culture folder" "$names" "advertise1.jpg advertise2.jpg "
+check "culture folder" "$(curl -s $url)" "advertise2.jpg"
 
 rm "$site"/Content/Images/Advertise/en/*
 check "empty folder" "$(curl -s $url)" "advertise1.jpg"
