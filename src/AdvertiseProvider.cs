@@ -23,7 +23,7 @@ namespace RenneDor.Dornevik.Advertise
       if (current == null)
         throw new Exception("Current httpcontext is null");
       else
-        return current.Server.MapPath(string.Format("~/Content/Images/Advertise/{0}", (object) AppSettings.DefaultCulture));
+        return current.Server.MapPath(string.Format("~/Content/Images/Advertise/{0}", AppSettings.DefaultCulture));
     }
 
     private List<string> GetImages(string path)
